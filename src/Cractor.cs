@@ -1,0 +1,139 @@
+using UnityEngine;
+
+/// <summary>
+/// Enemy that picks a new heading every 100 frames and walks forward along it.
+/// </summary>
+public class Cractor : MonoBehaviour {
+	
+	
+	
+	public Transform firepoint;
+	public Rigidbody projectile;
+	private int firestay;
+	CharacterController c;
+	Vector3[] s = new Vector3[5];
+	Vector3[] angels = new Vector3[5];
+	Vector3 ast;
+	Vector3 ca;
+	private Animator a;
+	int i=30;
+	private Animator anim;
+
+
+	private bool isfire;
+
+	public Transform player;
+
+	public bool iswalk;
+	public bool isstop;
+	public float speed = 20;
+	// Use this for initialization
+	void Start ()
+	{
+		anim = transform.GetComponent<Animator>();
+		c = transform.GetComponent<CharacterController>();
+		// Step offsets, indexed in parallel with the heading angles below.
+		s[0] = new Vector3(0.1f, 0, 0);
+		s[1] = new Vector3(0, 0, -0.1f);
+		s[2] = new Vector3(-0.1f, 0, 0.1f);
+		s[3] = new Vector3(0, 0, 0.1f);
+		s[4] = new Vector3(-0.1f, 0, 0);
+
+		// Yaw angles in degrees, each chosen by one case of the switch.
+		angels[0] = new Vector3(0, 0, 0);
+		angels[1] = new Vector3(0, 90, 0);
+		angels[2] = new Vector3(0, 180, 0);
+		angels[3] = new Vector3(0, 270, 0);
+		angels[4] = new Vector3(0, 315, 0);
+	}
+
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		if (iswalk)
+		{
+			anim.Play("IdleWalk");
+		}
+		if(isstop)
+		{
+			anim.Play("IdleStand");
+		}
+		// i starts at 30, so the first heading is picked after 70 frames and then every 100
+		// frames.
+		if(i==100)
+		{
+			i=0;
+			// The int overload of Random.Range excludes the upper bound, so the result is 0 to 4.
+			switch(Random.Range(0, 5))
+			{
+			case 0:
+				ast = s[0];
+				ca = angels[1];
+				isfire = false;
+				iswalk = true;
+				isstop = false;
+				break;
+			case 1:
+				ast = s[1];
+				ca = angels[2];
+				isfire = false;
+				iswalk = true;
+				isstop = false;
+				break;
+			case 2:
+				ast = s[2];
+				ca = angels[4];
+				isfire = false;
+				iswalk = true;
+				isstop = false;
+				break;
+			case 3:
+				ast = s[3];
+				ca = angels[0];
+				isfire = false;
+				iswalk = true;
+				isstop = false;
+				break;
+			case 4:
+				ast = s[4];
+				ca = angels[3];
+				isfire = false;
+				iswalk = true;
+				isstop = false;
+				break;
+			default:
+				isfire = true;
+				iswalk = false;
+				isstop = true;
+				break;
+			};
+		}
+		i++;
+		if (!isfire)
+		{
+			
+			// Move runs before the new angles are set, so on a turn frame it still follows the
+			// previous heading, at 0.05 units per frame.
+			c.Move(transform.TransformDirection(Vector3.forward * 0.05f));
+			transform.eulerAngles = ca;
+		}
+		else
+		{	
+			transform.LookAt(player);
+			if(firestay==0)
+			{
+				var newProjectile = Instantiate(projectile, firepoint.position, firepoint.rotation) as Rigidbody;
+				newProjectile.transform.LookAt(player);
+				newProjectile.velocity = transform.TransformDirection(Vector3.forward * speed);
+			}
+			firestay++;
+			if (firestay==50)
+			{
+				firestay=0;
+			}
+		}
+
+	}
+
+}
