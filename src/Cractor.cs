@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Enemy that picks a new heading every 100 frames and walks forward along it.
+/// Enemy that every 100 frames either picks a new heading and walks forward along it, or stops and
+/// fires projectiles at the player.
 /// </summary>
 public class Cractor : MonoBehaviour {
 	
@@ -64,8 +65,9 @@ public class Cractor : MonoBehaviour {
 		if(i==100)
 		{
 			i=0;
-			// The int overload of Random.Range excludes the upper bound, so the result is 0 to 4.
-			switch(Random.Range(0, 5))
+			// The int overload of Random.Range excludes the upper bound, so the result is 0 to 5 and
+			// 5 takes the default branch.
+			switch(Random.Range(0, 6))
 			{
 			case 0:
 				ast = s[0];

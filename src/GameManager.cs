@@ -18,9 +18,9 @@ public class GameManager
 	public bool isbreakenable = true;
 
 	/// <summary>
-	/// Starts at 0, the int default; GamePlayButtons treats 0 as muted and 1 as sound on.
+	/// Starts at 1, sound on; GamePlayButtons treats 0 as muted and 1 as sound on.
 	/// </summary>
-	public int Sounds;
+	public int Sounds = 1;
 
 	public int Dest;
 	public int TruckAnim = 0;

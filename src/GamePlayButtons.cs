@@ -107,7 +107,7 @@ public class GamePlayButtons : MonoBehaviour {
 			Chartboost.showInterstitial(CBLocation.locationFromName("LevelsScene"));
 			Counter=0;
 		}
-		Application.LoadLevel("LevelsScene");
+		Application.LoadLevel(Application.loadedLevel);
 	}
 	public void MainMenuBtn()
 	{
@@ -192,12 +192,13 @@ public class GamePlayButtons : MonoBehaviour {
 
 	IEnumerator waitforstart()
 	{
-		// The timer, sound and time are frozen until OKBtn restores them.
+		// The timer and sound stay off until OKBtn restores them. WaitForSeconds uses scaled time,
+		// so time is frozen only after the wait, as in waitpause.
 		GameObject.Find ("Canvas").GetComponent<timerscript>().enabled=false;
 		AudioListener.volume=0;
-		Time.timeScale = 0;
 		Loading.SetActive (true);
 		yield return new WaitForSeconds(5.0f); 
+		Time.timeScale = 0;
 		Loading.SetActive (false);
 		PopUp.SetActive (true);
 	}
