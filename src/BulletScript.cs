@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Bullet that waits 0.5 s after hitting an enemy before killing it, paying cash and counting the
-/// kill; hitting the hostage (Human or Girl) fails the level.
+/// kill once, and is then destroyed; hitting the hostage (Human or Girl) fails the level.
 /// </summary>
 public class BulletScript : MonoBehaviour {
 
@@ -30,11 +30,13 @@ public class BulletScript : MonoBehaviour {
 			print ("Goli Lagi");
 			yield return new  WaitForSeconds(0.5f);
 			print (col.gameObject.name);
-			// Destroy is deferred to the end of the frame, and no yield follows it, so the rest of
-			// this block still runs on this bullet.
+			// Destroy is deferred to the end of the frame, so the rest of this block still runs on
+			// this bullet.
 			Destroy (gameObject);
 			gameObject.GetComponent<TrailRenderer>().enabled=false;
 			print ("Enemy");
+			// A second bullet on an enemy that is already dying pays and counts nothing.
+			if (!col.gameObject.transform.GetComponent<Enemy>().enabled) yield break;
 			col.gameObject.transform.GetComponent<Enemy>().enabled=false;
 			// Application.loadedLevel is the build index of the scene, so these checks depend on
 			// the order of scenes in the build settings.
@@ -60,8 +62,11 @@ public class BulletScript : MonoBehaviour {
 			print ("Goli Lagi");
 			yield return new  WaitForSeconds(0.5f);
 			print (col.gameObject.name);
+			Destroy (gameObject);
 			gameObject.GetComponent<TrailRenderer>().enabled=false;
 			print ("Enemy2");
+			// Its Hero child is hidden once it dies, so a second bullet pays and counts nothing.
+			if (!col.gameObject.transform.FindChild("Hero").gameObject.activeSelf) yield break;
 			if (Application.loadedLevel==2)
 			{
 				col.gameObject.transform.GetComponent<Level2EnemyRuns>().enabled=false;

@@ -152,9 +152,11 @@ public class JobTests
 		Scenes.Shoot(enemy);
 		Engine.Run(0.4f);
 		Assert.True(enemy.GetComponent<Enemy>().enabled);
+		Scenes.Shoot(enemy);
 		Engine.Run(0.2f);
 		Assert.False(enemy.GetComponent<Enemy>().enabled || enemy.GetComponent<Level2EnemyRuns>().enabled);
 		Assert.Equal("idleDie2", enemy.GetComponent<Animator>().state);
+		Engine.Run(0.5f);
 		Assert.Equal((10, 10, 1), (Canvas<EnemyCounter>().Cash, PlayerPrefs.GetInt("Cash"), Canvas<EnemyCounter>().EnemiesKilled));
 		Engine.Run(8);
 		Assert.False(Shown("Enemy1"));
@@ -165,6 +167,9 @@ public class JobTests
 	{
 		Play(4);
 		var enemy = Find("Enemy1");
+		Scenes.Shoot(enemy);
+		Engine.Run(0.6f);
+		Assert.False(Shown("Bullet"));
 		Scenes.Shoot(enemy);
 		Engine.Run(0.6f);
 		Assert.False(enemy.transform.FindChild("Hero").gameObject.activeSelf);
