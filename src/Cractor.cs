@@ -11,11 +11,11 @@ public class Cractor : MonoBehaviour {
 	public Transform firepoint;
 	public Rigidbody projectile;
 	private int firestay;
-	CharacterController c;
-	Vector3[] s = new Vector3[5];
-	Vector3[] angels = new Vector3[5];
-	Vector3 ast;
-	Vector3 ca;
+	CharacterController controller;
+	Vector3[] steps = new Vector3[5];
+	Vector3[] angles = new Vector3[5];
+	Vector3 step;
+	Vector3 heading;
 	private Animator a;
 	int i=30;
 	private Animator anim;
@@ -32,20 +32,20 @@ public class Cractor : MonoBehaviour {
 	void Start ()
 	{
 		anim = transform.GetComponent<Animator>();
-		c = transform.GetComponent<CharacterController>();
+		controller = transform.GetComponent<CharacterController>();
 		// Step offsets, indexed in parallel with the heading angles below.
-		s[0] = new Vector3(0.1f, 0, 0);
-		s[1] = new Vector3(0, 0, -0.1f);
-		s[2] = new Vector3(-0.1f, 0, 0.1f);
-		s[3] = new Vector3(0, 0, 0.1f);
-		s[4] = new Vector3(-0.1f, 0, 0);
+		steps[0] = new Vector3(0.1f, 0, 0);
+		steps[1] = new Vector3(0, 0, -0.1f);
+		steps[2] = new Vector3(-0.1f, 0, 0.1f);
+		steps[3] = new Vector3(0, 0, 0.1f);
+		steps[4] = new Vector3(-0.1f, 0, 0);
 
 		// Yaw angles in degrees, each chosen by one case of the switch.
-		angels[0] = new Vector3(0, 0, 0);
-		angels[1] = new Vector3(0, 90, 0);
-		angels[2] = new Vector3(0, 180, 0);
-		angels[3] = new Vector3(0, 270, 0);
-		angels[4] = new Vector3(0, 315, 0);
+		angles[0] = new Vector3(0, 0, 0);
+		angles[1] = new Vector3(0, 90, 0);
+		angles[2] = new Vector3(0, 180, 0);
+		angles[3] = new Vector3(0, 270, 0);
+		angles[4] = new Vector3(0, 315, 0);
 	}
 
 	
@@ -70,36 +70,36 @@ public class Cractor : MonoBehaviour {
 			switch(Random.Range(0, 6))
 			{
 			case 0:
-				ast = s[0];
-				ca = angels[1];
+				step = steps[0];
+				heading = angles[1];
 				isfire = false;
 				iswalk = true;
 				isstop = false;
 				break;
 			case 1:
-				ast = s[1];
-				ca = angels[2];
+				step = steps[1];
+				heading = angles[2];
 				isfire = false;
 				iswalk = true;
 				isstop = false;
 				break;
 			case 2:
-				ast = s[2];
-				ca = angels[4];
+				step = steps[2];
+				heading = angles[4];
 				isfire = false;
 				iswalk = true;
 				isstop = false;
 				break;
 			case 3:
-				ast = s[3];
-				ca = angels[0];
+				step = steps[3];
+				heading = angles[0];
 				isfire = false;
 				iswalk = true;
 				isstop = false;
 				break;
 			case 4:
-				ast = s[4];
-				ca = angels[3];
+				step = steps[4];
+				heading = angles[3];
 				isfire = false;
 				iswalk = true;
 				isstop = false;
@@ -117,8 +117,8 @@ public class Cractor : MonoBehaviour {
 			
 			// Move runs before the new angles are set, so on a turn frame it still follows the
 			// previous heading, at 0.05 units per frame.
-			c.Move(transform.TransformDirection(Vector3.forward * 0.05f));
-			transform.eulerAngles = ca;
+			controller.Move(transform.TransformDirection(Vector3.forward * 0.05f));
+			transform.eulerAngles = heading;
 		}
 		else
 		{	

@@ -6,13 +6,13 @@ using UnityEngine;
 public class Level4EnemyRuns : MonoBehaviour {
 
 	public float speed = 3;
-	CharacterController c;
+	CharacterController controller;
 
 	void Start () {
-		c = GetComponent<CharacterController>();
+		controller = GetComponent<CharacterController>();
 	}
 
 	void Update () {
-		c.Move(transform.TransformDirection(Vector3.forward * speed * Time.deltaTime));
+		controller.Move(transform.TransformDirection(Vector3.forward * speed * Time.deltaTime));
 	}
 }

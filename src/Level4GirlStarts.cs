@@ -8,16 +8,16 @@ public class Level4GirlStarts : MonoBehaviour {
 	public bool isstart;
 	public bool isstop;
 	public float speed = 1;
-	CharacterController c;
+	CharacterController controller;
 
 	void Start () {
-		c = GetComponent<CharacterController>();
+		controller = GetComponent<CharacterController>();
 	}
 
 	void Update () {
 		if (isstart && !isstop)
 		{
-			c.Move(transform.TransformDirection(Vector3.forward * speed * Time.deltaTime));
+			controller.Move(transform.TransformDirection(Vector3.forward * speed * Time.deltaTime));
 		}
 	}
 }
