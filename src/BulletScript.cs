@@ -51,7 +51,7 @@ public class BulletScript : MonoBehaviour {
 			anim = col.gameObject.transform.GetComponent<Animator>();
 			anim.Play("idleDie2");
 			// The 8 s delay leaves the dying enemy visible while idleDie2 plays.
-			Destroy (col.gameObject.gameObject,8f);
+			Destroy (col.gameObject,8f);
 			// Every kill pays 10 cash and counts toward the level's total.
 			GameObject.Find("Canvas").GetComponent<EnemyCounter>().CashInc();
 			GameObject.Find("Canvas").GetComponent<EnemyCounter>().EnemyKilled();
@@ -85,14 +85,14 @@ public class BulletScript : MonoBehaviour {
 				Destroy(col.gameObject.transform.GetComponent<Enemy>());
 			}
 			Destroy(col.gameObject.transform.GetComponent<Animator>());
-			Destroy(col.gameObject.gameObject.GetComponent<GunFires>());
+			Destroy(col.gameObject.GetComponent<GunFires>());
 			// Enemy2 dies by swapping its Hero child for its Ragdoll child instead of playing a
 			// death animation.
 			col.gameObject.transform.FindChild("Hero").gameObject.SetActive(false);
 			col.gameObject.transform.FindChild("Ragdoll").gameObject.SetActive(true);
 			GameObject.Find("Canvas").GetComponent<EnemyCounter>().CashInc();
 			GameObject.Find("Canvas").GetComponent<EnemyCounter>().EnemyKilled();
-			Destroy(col.gameObject.gameObject,8f);
+			Destroy(col.gameObject,8f);
 		}
 
 		if (col.gameObject.tag=="Human")
@@ -105,7 +105,7 @@ public class BulletScript : MonoBehaviour {
 		// Hitting the Girl stops her and fails the level 0.5 s later.
 		if(col.gameObject.tag == "Girl")
 		{
-			col.gameObject.gameObject.GetComponent<Level4GirlStarts>().isstop=true;
+			col.gameObject.GetComponent<Level4GirlStarts>().isstop=true;
 			yield return new WaitForSeconds(0.5f);
 
 			GameObject.Find ("Canvas").GetComponent<GameStates>().LevelFail();

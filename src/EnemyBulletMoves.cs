@@ -23,7 +23,7 @@ public class EnemyBulletMoves : MonoBehaviour {
 		
 		gameObject.transform.LookAt(Player);
 		// Moves 60 units per second toward the target, e.g. 1 unit in a 1/60 s frame.
-		gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, Player.transform.position, Time.deltaTime*60.0f );
+		gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, Player.position, Time.deltaTime*60.0f );
 	}
 	IEnumerator OnCollisionEnter(Collision col)
 	{
