@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of shared/jobs.md, each on the scenes that the start builds, then the rules the
+/// One test a job that the game offers, each on the scenes that the start builds, then the rules the
 /// jobs rest on. Each resets the static state it relies on.
 /// </summary>
 public class JobTests
@@ -42,7 +42,7 @@ public class JobTests
 	static bool Playable => Find("Play").GetComponent<Button>().interactable;
 
 	[Fact]
-	public void Job01_NextAndPreviousShowOneCarAndLockTheDearOnes()
+	public void NextAndPreviousShowOneCarAndLockTheDearOnes()
 	{
 		Load(9);
 		Assert.False(Shown("Previous"));
@@ -58,7 +58,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job02_PlayStoresTheShownCarAndOpensLevels()
+	public void PlayStoresTheShownCarAndOpensLevels()
 	{
 		PlayerPrefs.SetInt("Cash", 300);
 		Load(9);
@@ -71,7 +71,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job03_BackOpensMainMenuWithAnAd()
+	public void BackOpensMainMenuWithAnAd()
 	{
 		Load(9);
 		int shown = Advertisement.Shown;
@@ -82,7 +82,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job04_KeysAddCashAndClearIt()
+	public void KeysAddCashAndClearIt()
 	{
 		Load(9);
 		Engine.Press(KeyCode.P);
@@ -94,7 +94,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job05_SoundStartsOnAndFollowsTheSetting()
+	public void SoundStartsOnAndFollowsTheSetting()
 	{
 		Load(9);
 		Assert.Equal(1, AudioListener.volume);
@@ -115,7 +115,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job06_LevelLoadsThenPopsUpOnFrozenTimeAndOkStartsIt()
+	public void LevelLoadsThenPopsUpOnFrozenTimeAndOkStartsIt()
 	{
 		Load(8);
 		Engine.Run(4.9f);
@@ -130,7 +130,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job07_PauseFreezesTimeAndResumeRestoresIt()
+	public void PauseFreezesTimeAndResumeRestoresIt()
 	{
 		Play(1);
 		Engine.Click("Pause");
@@ -145,7 +145,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job08_ShotEnemyStopsDiesPaysAndCounts()
+	public void ShotEnemyStopsDiesPaysAndCounts()
 	{
 		Play(2);
 		var enemy = Find("Enemy1");
@@ -163,7 +163,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job09_ShotEnemy2TurnsToRagdoll()
+	public void ShotEnemy2TurnsToRagdoll()
 	{
 		Play(4);
 		var enemy = Find("Enemy1");
@@ -180,7 +180,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job10_ShootingTheHostageFailsTheLevel()
+	public void ShootingTheHostageFailsTheLevel()
 	{
 		Play(5);
 		Scenes.Shoot(Find("Human"));
@@ -197,7 +197,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job11_KillingEveryEnemyStopsTheTimerAndCompletes()
+	public void KillingEveryEnemyStopsTheTimerAndCompletes()
 	{
 		Play(1);
 		for (int i = 1; i <= 4; i++) Scenes.Shoot(Find("Enemy" + i));
@@ -210,7 +210,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job12_TimerCountsDownAndFailsAtZero()
+	public void TimerCountsDownAndFailsAtZero()
 	{
 		Play(1);
 		var timer = Canvas<timerscript>();
@@ -225,7 +225,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job13_EnemyBulletsHurtThePlayerAndStopTheGirl()
+	public void EnemyBulletsHurtThePlayerAndStopTheGirl()
 	{
 		Play(8);
 		Engine.Frame();
@@ -250,7 +250,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job14_CractorWandersAndFiresAtThePlayer()
+	public void CractorWandersAndFiresAtThePlayer()
 	{
 		Load(7);
 		var start = Find("Enemy1").transform.position;
@@ -260,7 +260,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job15_RunnersAndTheGirlMoveAndTheHostageDies()
+	public void RunnersAndTheGirlMoveAndTheHostageDies()
 	{
 		Play(2);
 		var enemy = Find("Enemy1").transform;
@@ -282,14 +282,14 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job16_TheEnvironmentIsPlacedOnLoad()
+	public void TheEnvironmentIsPlacedOnLoad()
 	{
 		Load(6);
 		Assert.True(Shown("Environment(Clone)") && !Shown("Environment"));
 	}
 
 	[Fact]
-	public void Job17_EndButtonsRotateAdsAndLoad()
+	public void EndButtonsRotateAdsAndLoad()
 	{
 		int unity = Advertisement.Shown, admob = AdmobAds.Shown, chartboost = Chartboost.Shown;
 		Play(3);
